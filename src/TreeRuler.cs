@@ -1,0 +1,33 @@
+using UnityEngine;
+
+
+public class TreeRuler : MonoBehaviour
+{
+		#region private parameters content
+		private tk2dTextMesh _testMesh;
+		#endregion
+		
+		#region spread function content
+		public void init ()
+		{
+				_testMesh = this.GetComponentInChildren<tk2dTextMesh> ();
+		}
+
+		public void destroy ()
+		{
+		
+		}
+		
+		public void setText (float distance)
+		{
+				// Flooring turns 52.9 into 52 and -0.5 into -1. The shown value is also stored in
+				// Global.rulerHeight.
+				Global.rulerHeight = Mathf.FloorToInt (distance);
+				_testMesh.text = string.Empty + (Global.rulerHeight);
+				_testMesh.Commit ();
+		}
+		#endregion
+	
+		#region private function
+		#endregion
+}

@@ -37,8 +37,8 @@ public class TimerManager : MonoBehaviour
 	
 	void Update ()
 	{
-		// Listeners get no tick while the game is paused; the isPause flag below is not checked.
-		if (Global.gamePause) {
+		// Listeners get no tick while the game or this timer is paused.
+		if (Global.gamePause || _isPause) {
 			return;
 		}
 		

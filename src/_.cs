@@ -256,3 +256,5 @@ public class AssetQuene
 	}
 
 }
+
+public delegate void Function ();

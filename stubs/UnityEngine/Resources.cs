@@ -68,8 +68,11 @@ namespace UnityEngine
 		private static Object loadFile (string file)
 		{
 			Object o;
-			if (_loaded.TryGetValue (file, out o) || !File.Exists (file)) {
+			if (_loaded.TryGetValue (file, out o) && o) {
 				return o;
+			}
+			if (!File.Exists (file)) {
+				return null;
 			}
 			switch (Path.GetExtension (file)) {
 			case ".prefab":

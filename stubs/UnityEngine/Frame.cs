@@ -28,7 +28,7 @@ namespace UnityEngine
 		internal static List<Call> invokes = new List<Call> ();
 
 		// Every object of the scene, parents before their children.
-		public static List<GameObject> all ()
+		internal static List<GameObject> all ()
 		{
 			List<GameObject> list = new List<GameObject> ();
 			foreach (GameObject root in roots.ToArray ()) {

@@ -40,11 +40,6 @@ namespace UnityEngine
 			return base.GetHashCode ();
 		}
 
-		public override string ToString ()
-		{
-			return name;
-		}
-
 		public static Object Instantiate (Object original)
 		{
 			GameObject copy = ((GameObject)original).copy ();

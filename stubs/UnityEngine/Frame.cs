@@ -31,7 +31,7 @@ namespace UnityEngine
 		internal static List<GameObject> all ()
 		{
 			List<GameObject> list = new List<GameObject> ();
-			foreach (GameObject root in roots.ToArray ()) {
+			foreach (GameObject root in roots) {
 				addTree (root.transform, list);
 			}
 			return list;

@@ -136,7 +136,7 @@ namespace UnityEngine
 		public static GameObject Find (string name)
 		{
 			string[] parts = name.TrimStart ('/').Split ('/');
-			foreach (GameObject go in name.StartsWith ("/") ? new List<GameObject> (Frame.roots) : Frame.all ()) {
+			foreach (GameObject go in name.StartsWith ("/") ? Frame.roots : Frame.all ()) {
 				Transform t = go.name == parts [0] ? go.transform : null;
 				for (int i = 1; t != null && i < parts.Length; i++) {
 					t = t.FindChild (parts [i]);

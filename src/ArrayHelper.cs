@@ -13,7 +13,9 @@ public class ArrayHelper
 		for (int i = 0; i < arr.Length; i++) {
 			_str += arr [i].ToString ()+",";
 		}		
-		// An empty array leaves an empty string, and Substring with length -1 then throws.
+		if (_str == string.Empty) {
+			return new string[0];
+		}
 		_str = _str.Substring (0, _str.Length - 1);
 		return _str.Split (new char[]{','});
 	}
@@ -27,7 +29,9 @@ public class ArrayHelper
 				_str += arr [i].ToString ()+",";
 			}
 		}		
-		// Throws the same way when no element is above zero.
+		if (_str == string.Empty) {
+			return new string[0];
+		}
 		_str = _str.Substring (0, _str.Length - 1);
 		return _str.Split (new char[]{','});
 	}	

@@ -68,9 +68,8 @@ public class DateHelper {
 	 */
 	public static int getUnixTime ()
 	{
-		System.TimeSpan ts = (System.DateTime.Now - new System.DateTime (1970, 1, 1));
-		// Takes 28800 seconds, eight hours, off the local-time difference from 1970.
-		int unixTime = (int)ts.TotalSeconds - 28800;
+		System.TimeSpan ts = (System.DateTime.UtcNow - new System.DateTime (1970, 1, 1));
+		int unixTime = (int)ts.TotalSeconds;
 		return unixTime;
 	}
 }

@@ -188,6 +188,9 @@ public class MaoSprite : MonoBehaviour {
 		// Landing is tested only on the way down and only for a live jump, never after
 		// onStandFail.
 		if (_jumpY < 0 && state == STATE_JUMP &&isInActiveArea (_curX, _curY)) {
+			if (state == STATE_DEAD) {
+				return;
+			}
 			_jumpY = 0;
 			
 			_roundCircleDirect = (Random.Range(0,2) == 1)?-1:1;

@@ -241,8 +241,7 @@ public class AssetQuene
 	{
 		Object prefab = Load.LoadObjectFromRes<Object> (ResPath.DIR_PREFABS + "/"+dir+"/"+prefabName);
 		if (prefab != null) {
-			// Add throws if the name is already cached through any path.
-			_prefabs.Add (prefabName, prefab);
+			_prefabs [prefabName] = prefab;
 		}
 	}
 	

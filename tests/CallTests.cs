@@ -29,8 +29,8 @@ public class CallTests : Game
 		Assert.Equal ("100:00:00", DateHelper.changeMillonSecToTime (360000000));
 		Assert.Equal ("01:02:05", DateHelper.changeSecToTime (3725));
 		Assert.InRange (DateHelper.getMillionSec (), 0, 999);
-		long local = DateTimeOffset.Now.ToUnixTimeSeconds () + (long)DateTimeOffset.Now.Offset.TotalSeconds;
-		Assert.InRange (DateHelper.getUnixTime (), local - 28800 - 2, local - 28800 + 2);
+		long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds ();
+		Assert.InRange (DateHelper.getUnixTime (), now - 2, now + 2);
 	}
 
 	[Fact]
@@ -38,8 +38,8 @@ public class CallTests : Game
 	{
 		Assert.Equal (new string[] { "1", "0", "-3" }, ArrayHelper.arrayChangeIntToStr (new int[] { 1, 0, -3 }));
 		Assert.Equal (new string[] { "1", "4" }, ArrayHelper.arrayThanZeroIntToStr (new int[] { 1, 0, -3, 4 }));
-		Assert.Throws<ArgumentOutOfRangeException> (() => ArrayHelper.arrayChangeIntToStr (new int[0]));
-		Assert.Throws<ArgumentOutOfRangeException> (() => ArrayHelper.arrayThanZeroIntToStr (new int[] { 0, -1 }));
+		Assert.Empty (ArrayHelper.arrayChangeIntToStr (new int[0]));
+		Assert.Empty (ArrayHelper.arrayThanZeroIntToStr (new int[] { 0, -1 }));
 	}
 
 	[Fact]
@@ -106,7 +106,7 @@ public class CallTests : Game
 		Assert.NotNull (byDir.GetComponent<CapsuleCollider> ());
 		quene.loadAssetPrefab ("Scene1", ".");
 		Assert.Equal ("Scene1(Clone)", quene.InstantiateObj ("Scene1", "nowhere").name);
-		Assert.Throws<ArgumentException> (() => quene.loadAssetPrefab ("Scene1", "."));
+		quene.loadAssetPrefab ("Scene1", ".");
 
 		bool loaded = false;
 		IEnumerator routine = quene.LoadAllPrefabs (() => loaded = true);

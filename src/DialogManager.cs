@@ -43,7 +43,7 @@ public class DialogManager
 		dialogGameObject.transform.localScale = Vector3.one;
 		dialogGameObject.transform.localPosition = Vector3.zero;
 		// setMessage runs before init, so subclasses must not depend on init inside setMessage.
-		BasicDialog dialog = ( BasicDialog )dialogGameObject.AddComponent < T > ();
+		BasicDialog dialog = dialogGameObject.AddComponent < T > ();
 		dialog.setMessage (ht);
 		dialog.name = dialogName;
 		if (dialog != null) {
@@ -68,7 +68,7 @@ public class DialogManager
 		if (dialog != null) {
 			int len = _dialogLayerList.Count;
 			for (int i = 0; i < len; i++) {
-				BasicDialog d = (BasicDialog)_dialogLayerList [i];
+				BasicDialog d = _dialogLayerList [i];
 				if (d == dialog) {				
 					_dialogLayerList.RemoveAt (i);
 					d = null;
@@ -84,7 +84,7 @@ public class DialogManager
 	private void changeDialogLayer () {
 		int len = _dialogLayerList.Count;
 		for (int i = 0; i < len; i++) {
-			BasicDialog d = (BasicDialog)_dialogLayerList [i];
+			BasicDialog d = _dialogLayerList [i];
 			// Later dialogs go further back along -z, 10 units per layer.
 			d.transform.localPosition = new Vector3 (0, 0, - (i + 1) * 10);
 		}	

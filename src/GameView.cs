@@ -174,7 +174,7 @@ public class GameView : MonoBehaviour
 				// addMaoToList then either creates the first falling piece or starts a scroll that
 				// does.
 				_moveMaoSprite.transform.position = Vector3.zero + new Vector3 (0, -3, -4);
-				_moveMaoSprite.state = 0;
+				_moveMaoSprite.state = MaoSprite.STATE_STOP;
 				_moveMaoSprite.deleteClound ();
 				addMaoToList (_moveMaoSprite);
 
@@ -201,7 +201,7 @@ public class GameView : MonoBehaviour
 				// Each later piece sits 0.0001 further toward negative z, which gives overlapping
 				// sprites distinct depths. The third piece gets z = -4.0002. The counter is never
 				// reset, so z keeps falling across rounds.
-				maoSpriteGameObject.transform.localPosition = Vector3.zero + new Vector3 (0, y, -4 - _createMaoCount++*0.0001f);;
+				maoSpriteGameObject.transform.localPosition = Vector3.zero + new Vector3 (0, y, -4 - _createMaoCount++*0.0001f);
 				
 				_moveMaoSprite = maoSpriteGameObject.AddComponent<MaoSprite> ();
 				_moveMaoSprite.init (this);
@@ -217,7 +217,7 @@ public class GameView : MonoBehaviour
 				// round ends with the result dialog.
 				if (_gameViewTop.onLoseLifeOver ()) {
 						MainScreen.current.soundManager.playGameOverAudio ();
-						MainScreen.current.dialogManager.createDialog<ResultDialog> ("ResultDialog", null);
+						MainScreen.current.dialogManager.createDialog<ResultDialog> (DialogName.DIALOG_RESULT, null);
 				} else {
 						createMao ();
 				}

@@ -122,9 +122,9 @@ public class GameViewBg : MonoBehaviour
 				// Random.Range with int bounds excludes the max, so the cloud travels left to
 				// between -13 and -22, at 3 to 5 above the background. At 0.02 per tick, reaching
 				// -17 takes 1500 ticks.
-				_yunDestPositionX = -UnityEngine.Random.Range (13, 23) * 1f;
+				_yunDestPositionX = -UnityEngine.Random.Range (13, 23);
 				_bgYunGameObj.transform.localPosition = Vector3.zero +
-						new Vector3 (_yunStartPositionX, _bgGameObj.transform.localPosition.y + (UnityEngine.Random.Range (3, 6)) * 1f, -1);
+						new Vector3 (_yunStartPositionX, _bgGameObj.transform.localPosition.y + UnityEngine.Random.Range (3, 6), -1);
 		}
 		
 		private void moveYun ()

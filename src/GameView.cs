@@ -131,7 +131,7 @@ public class GameView : MonoBehaviour
 						createMao ();
 				}
 				// Counts every piece added this round, including the base. showGame resets it.
-				Global.matNumber++;
+				Global.catNumber++;
 		}
 		
 		public void onCameraMoveOver ()

@@ -157,10 +157,10 @@ public class MathHelper
 	/**返回两点之间的旋转角度**/
 	public static float getRotation (Vector3 p0, Vector3 p1)
 	{
-		// The names are swapped: Atan2 gets the y difference first, so 0 degrees points along +x.
-		float dy = p1.x - p0.x;
-		float dx = p1.y - p0.y;
-		float r = Mathf.Atan2 (dx, dy);
+		// Atan2 gets the y difference first, so 0 degrees points along +x.
+		float dx = p1.x - p0.x;
+		float dy = p1.y - p0.y;
+		float r = Mathf.Atan2 (dy, dx);
 		float degrees = r*180/Mathf.PI;
 		return degrees;
 	}

@@ -60,9 +60,9 @@ public class MainScreen : MonoBehaviour
 		public void showGame ()
 		{
 				// Reset before show(), because show() adds the base piece, which already
-				// increments matNumber.
+				// increments catNumber.
 				Global.rulerHeight = 0;
-				Global.matNumber = 0;
+				Global.catNumber = 0;
 				_startView.hidden ();
 				_gameView.show ();
 		}

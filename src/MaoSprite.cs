@@ -22,7 +22,7 @@ public class MaoSprite : MonoBehaviour {
 	
 	private float _jumpResetX;
 	
-	private float _diameterR = 1.6f;
+	private float _radius = 1.6f;
 	
 	private float _curX;
 	
@@ -222,9 +222,9 @@ public class MaoSprite : MonoBehaviour {
 		float dx = curX - centerX;
 		float dy = curY- centerY;
 		float d = Mathf.Sqrt((dx*dx + dy*dy));
-		if (d <= _diameterR) {
-			// Places the sprite on the top of a circle of radius _diameterR around the one below.
-			curY =centerY +Mathf.Sqrt(_diameterR*_diameterR - dx * dx);
+		if (d <= _radius) {
+			// Places the sprite on the top of a circle of radius _radius around the one below.
+			curY =centerY +Mathf.Sqrt(_radius*_radius - dx * dx);
 			gameObject.transform.position = new Vector3 (curX, curY, gameObject.transform.position.z);
 			createMaoAngle ();
 			
@@ -246,7 +246,7 @@ public class MaoSprite : MonoBehaviour {
 		// A tenth of a degree per frame, so the 30 frames of wobble turn it 3 degrees at most.
 		_rotateAngle += _roundCircleDirect*0.1f;
 		
-		gameObject.transform.position = MathHelper.getRotationPositionByDegree (_topMaoSprite.getColliderCenter (), _diameterR, _rotateAngle, transform.position.z);
+		gameObject.transform.position = MathHelper.getRotationPositionByDegree (_topMaoSprite.getColliderCenter (), _radius, _rotateAngle, transform.position.z);
 		
 		checkActiveMaoAngle ();
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class Global
 {
-	public static int matNumber;
+	public static int catNumber;
 	
 	public static int rulerHeight = 0;
 	

@@ -4,41 +4,41 @@ public class ResultDialog : BasicDialog {
 
 	private UIImageButton _replayBtn;
 	
+	private UILabel _rulerMaxLabel;
+	
+	private UILabel _catNumberMaxLabel;
+	
 	private UILabel _rulerLabel;
 	
-	private UILabel _catNumberLabel;
-	
-	private UILabel _rulerMaxRulerLabel;
-	
-	private UILabel _catNumberMaxLabel;	
+	private UILabel _catNumberLabel;	
 	
 	public override void init(){
 		_replayBtn = transform.FindChild ("replayBtn").GetComponent<UIImageButton> ();
 		// The "his" labels show stored bests and the "cur" labels show this run.
-		_rulerLabel = transform.FindChild("hisHighLabel").GetComponent<UILabel> ();
-		_catNumberLabel = transform.FindChild("hisNumLabel").GetComponent<UILabel> ();
-		_rulerMaxRulerLabel = transform.FindChild("curHighLabel").GetComponent<UILabel>();
-		_catNumberMaxLabel = transform.FindChild("curNumLabel").GetComponent<UILabel>();
+		_rulerMaxLabel = transform.FindChild("hisHighLabel").GetComponent<UILabel> ();
+		_catNumberMaxLabel = transform.FindChild("hisNumLabel").GetComponent<UILabel> ();
+		_rulerLabel = transform.FindChild("curHighLabel").GetComponent<UILabel>();
+		_catNumberLabel = transform.FindChild("curNumLabel").GetComponent<UILabel>();
 		
 		
 		
 		// Read before saving, so the dialog shows the best from before this run.
-		int	rulerScore = PlayerPrefs.GetInt("ruler_max");
-		int catNumber = PlayerPrefs.GetInt("cat_max");
+		int	rulerMax = PlayerPrefs.GetInt("ruler_max");
+		int catNumberMax = PlayerPrefs.GetInt("cat_max");
 		
-		_rulerMaxRulerLabel.text = "" + Global.rulerHeight;
-		_catNumberMaxLabel.text = ""+ Global.matNumber;
+		_rulerLabel.text = "" + Global.rulerHeight;
+		_catNumberLabel.text = ""+ Global.catNumber;
 		
-		_rulerLabel.text = "" + rulerScore;
-		_catNumberLabel.text = ""+ catNumber;
+		_rulerMaxLabel.text = "" + rulerMax;
+		_catNumberMaxLabel.text = ""+ catNumberMax;
 		
 		// Saved only when strictly higher; ties leave the stored value.
-		if (rulerScore < Global.rulerHeight) {
+		if (rulerMax < Global.rulerHeight) {
 			PlayerPrefs.SetInt("ruler_max",Global.rulerHeight);	
 		}
 		
-		if (catNumber < Global.matNumber) {
-			PlayerPrefs.SetInt("cat_max",Global.matNumber);
+		if (catNumberMax < Global.catNumber) {
+			PlayerPrefs.SetInt("cat_max",Global.catNumber);
 		}
 		
 		UIEventListener.Get (_replayBtn.gameObject).onClick +=onReplayClick;

@@ -4,13 +4,13 @@ using UnityEngine;
 public class TreeRuler : MonoBehaviour
 {
 		#region private parameters content
-		private tk2dTextMesh _testMesh;
+		private tk2dTextMesh _textMesh;
 		#endregion
 		
 		#region spread function content
 		public void init ()
 		{
-				_testMesh = this.GetComponentInChildren<tk2dTextMesh> ();
+				_textMesh = this.GetComponentInChildren<tk2dTextMesh> ();
 		}
 
 		public void destroy ()
@@ -23,8 +23,8 @@ public class TreeRuler : MonoBehaviour
 				// Flooring turns 52.9 into 52 and -0.5 into -1. The shown value is also stored in
 				// Global.rulerHeight.
 				Global.rulerHeight = Mathf.FloorToInt (distance);
-				_testMesh.text = string.Empty + (Global.rulerHeight);
-				_testMesh.Commit ();
+				_textMesh.text = string.Empty + (Global.rulerHeight);
+				_textMesh.Commit ();
 		}
 		#endregion
 	

@@ -90,7 +90,7 @@ public class JobTests : Game
 		Assert.Equal (cameraY, GameObject.Find ("Scene2_Bg(Clone)").transform.position.y, 1);
 		Assert.False (baseCat);
 		Assert.True (gameView.maoSpriteList.Count < 9);
-		Assert.Equal (9, Global.matNumber);
+		Assert.Equal (9, Global.catNumber);
 	}
 
 	[Fact]
@@ -142,7 +142,7 @@ public class JobTests : Game
 		Host.run ("click startBtn");
 		Assert.Equal (5, lives ());
 		Assert.Single (gameView.maoSpriteList);
-		Assert.Equal (1, Global.matNumber);
+		Assert.Equal (1, Global.catNumber);
 		Assert.Equal (0, Camera.main.transform.position.y);
 	}
 }

@@ -5,7 +5,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J9: the project's public calls, through the game's own code on the stand-ins.
+// The project's public calls, through the game's own code on the stand-ins.
 public class CallTests : Game
 {
 	private class PlainDialog : BasicDialog

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// J1 to J8: the game as the example runs it.
+// The game as the example runs it: launch, start, exit, landing, missing, game over and replay.
 public class JobTests : Game
 {
 	private int lives ()
